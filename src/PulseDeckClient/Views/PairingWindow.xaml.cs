@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace PulseDeckClient.Views;
+
+public partial class PairingWindow : Window
+{
+    public PairingWindow() => InitializeComponent();
+}
