@@ -19,11 +19,14 @@ public static class StandInServer
     {
         var builder = WebApplication.CreateBuilder(args);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
+        var restUrl = builder.Configuration["rest"] ?? "http://127.0.0.1:5080";
+        var grpcUrl = builder.Configuration["grpc"] ?? "http://127.0.0.1:5081";
         builder.WebHost.ConfigureKestrel(kestrel =>
         {
-            kestrel.Listen(Endpoint(builder.Configuration["rest"] ?? "http://127.0.0.1:5080"), o => o.Protocols = HttpProtocols.Http1);
-            kestrel.Listen(Endpoint(builder.Configuration["grpc"] ?? "http://127.0.0.1:5081"), o => o.Protocols = HttpProtocols.Http2);
+            kestrel.Listen(Endpoint(restUrl), o => o.Protocols = HttpProtocols.Http1);
+            kestrel.Listen(Endpoint(grpcUrl), o => o.Protocols = HttpProtocols.Http2);
         });
+        Print($"REST, token endpoint and OTLP on {restUrl}; gRPC on {grpcUrl}");
         builder.Services.AddGrpc();
         builder.Services.AddSingleton<ServerState>();
 
