@@ -58,7 +58,9 @@ public class ClientSettings
         ClientTokenProtected = Protect(ClientToken);
         LegacyClientToken = null;
         Directory.CreateDirectory(Path.GetDirectoryName(SettingsPath)!);
-        File.WriteAllText(SettingsPath, JsonSerializer.Serialize(this, JsonOpts));
+        // Written beside the file, then moved over it, so a save cut short never leaves it half written.
+        File.WriteAllText(SettingsPath + ".tmp", JsonSerializer.Serialize(this, JsonOpts));
+        File.Move(SettingsPath + ".tmp", SettingsPath, true);
     }
 
     private static string? Protect(string? value)

@@ -41,7 +41,7 @@ public sealed class MetricsApiService : IDisposable
         _tokenService = tokenService;
 
         var handler = new SocketsHttpHandler();
-        _channel = GrpcChannel.ForAddress(settings.GrpcUrl, new GrpcChannelOptions { HttpHandler = handler });
+        _channel = GrpcChannel.ForAddress(settings.GrpcUrl, new GrpcChannelOptions { HttpHandler = handler, DisposeHttpClient = true });
         _client = new MetricsService.MetricsServiceClient(_channel);
 
         _http = new HttpClient(new HttpClientHandler())
@@ -123,7 +123,9 @@ public sealed class MetricsApiService : IDisposable
                 osName,
                 ramTotalGb
             });
-            await _http.SendAsync(req);
+            var resp = await _http.SendAsync(req);
+            if (!resp.IsSuccessStatusCode)
+                _logger.LogWarning("Device info registration failed with {StatusCode}", resp.StatusCode);
         }
         catch (Exception ex)
         {
