@@ -12,7 +12,7 @@ namespace PulseDeckClient.Services;
 public sealed class ClientTokenService : IDisposable
 {
     private static readonly ActivitySource _activity = OtelService.Source;
-    private readonly Microsoft.Extensions.Logging.ILogger<ClientTokenService> _logger;
+    private readonly ILogger<ClientTokenService> _logger;
     private readonly HttpClient _http;
     private readonly ClientSettings _settings;
 
@@ -26,7 +26,7 @@ public sealed class ClientTokenService : IDisposable
     public ClientTokenService(ClientSettings settings)
     {
         _logger = OtelService.Current?.GetLogger<ClientTokenService>()
-            ?? Microsoft.Extensions.Logging.LoggerFactoryExtensions.CreateLogger<ClientTokenService>(Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance);
+            ?? Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance.CreateLogger<ClientTokenService>();
         _settings = settings;
         _http = new HttpClient();
     }
@@ -72,7 +72,7 @@ public sealed class ClientTokenService : IDisposable
             if (!resp.IsSuccessStatusCode)
             {
                 span?.SetStatus(ActivityStatusCode.Error, $"HTTP {(int)resp.StatusCode}");
-                LoggerExtensions.LogWarning(_logger, "Token request failed with status {StatusCode}", resp.StatusCode);
+                _logger.LogWarning("Token request failed with status {StatusCode}", resp.StatusCode);
                 return null;
             }
 
@@ -84,7 +84,7 @@ public sealed class ClientTokenService : IDisposable
             // The token is renewed 30 s early; for example, expires_in 300 is reused for 270 s. At
             // 30 or below, every call fetches a new token.
             _expiresAt   = DateTimeOffset.UtcNow.AddSeconds(token.ExpiresIn - 30);
-            LoggerExtensions.LogInformation(_logger, "Keycloak token fetched, expires at {ExpiresAt}", _expiresAt);
+            _logger.LogInformation("Keycloak token fetched, expires at {ExpiresAt}", _expiresAt);
             return _cachedToken;
         }
         catch (Exception ex)
