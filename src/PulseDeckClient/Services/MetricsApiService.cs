@@ -3,7 +3,6 @@ using MetricsContracts;
 using Microsoft.Extensions.Logging;
 using PulseDeckClient.Models;
 using System.Diagnostics;
-using System.Net;
 using System.Net.Http;
 using System.Net.Http.Json;
 
@@ -40,8 +39,7 @@ public sealed class MetricsApiService : IDisposable
         _clientToken = settings.ClientToken ?? string.Empty;
         _tokenService = tokenService;
 
-        var handler = new SocketsHttpHandler();
-        _channel = GrpcChannel.ForAddress(settings.GrpcUrl, new GrpcChannelOptions { HttpHandler = handler, DisposeHttpClient = true });
+        _channel = GrpcChannel.ForAddress(settings.GrpcUrl, new GrpcChannelOptions { HttpHandler = new SocketsHttpHandler(), DisposeHttpClient = true });
         _client = new MetricsService.MetricsServiceClient(_channel);
 
         _http = new HttpClient(new HttpClientHandler())

@@ -46,11 +46,11 @@ public sealed class OtelService : IDisposable
                 Convert.ToBase64String(
                     System.Text.Encoding.UTF8.GetBytes($"{username}:{password}")));
 
-        var exporterVersion = typeof(OtelService).Assembly.GetName().Version?.ToString(3) ?? "unknown";
+        var serviceVersion = typeof(OtelService).Assembly.GetName().Version?.ToString(3) ?? "unknown";
 
         var resourceAttrs = new List<KeyValuePair<string, object>>
         {
-            new("service.version", exporterVersion),
+            new("service.version", serviceVersion),
             new("client.platform", "windows"),
             new("os.version", Environment.OSVersion.VersionString),
         };

@@ -23,8 +23,7 @@ public sealed class PairingService : IDisposable
     {
         _logger = OtelService.Current?.GetLogger<PairingService>() ?? Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance.CreateLogger<PairingService>();
         _tokenService = tokenService;
-        var httpHandler = new HttpClientHandler();
-        _http = new HttpClient(httpHandler)
+        _http = new HttpClient(new HttpClientHandler())
         {
             BaseAddress = new Uri(settings.RestUrl)
         };
